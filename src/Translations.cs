@@ -39,6 +39,7 @@ public class Translations : MonoBehaviour
     {
         // The static field is shared across instances and reset here on each start.
         currentLanguage = 1;
+        numberOfLanguages = 2;
         changeLanguage.onClick.AddListener(changeTheLanguage);
     }
 
