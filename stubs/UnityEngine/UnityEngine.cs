@@ -98,7 +98,11 @@ namespace UnityEngine
         /// </summary>
         public T GetComponentInChildren<T>()
         {
-            T found = activeInHierarchy ? GetComponent<T>() : default;
+            if (!activeInHierarchy)
+            {
+                return default;
+            }
+            T found = GetComponent<T>();
             for (int i = 0; found == null && i < transform.childCount; i++)
             {
                 found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
