@@ -252,18 +252,17 @@ public class Scene
         bool all = numbers.Length > 0 && !numbers.Any(float.IsNaN);
         switch (words.FirstOrDefault())
         {
-            case "click" when target?.GetComponent<Button>():
-                var button = target.GetComponent<Button>();
+            case "click" when target?.GetComponent<Button>() is Button button:
                 if (target.activeInHierarchy && button.interactable)
                 {
                     button.onClick.Invoke();
                 }
                 break;
-            case "toggle" when target?.GetComponent<Toggle>():
-                target.GetComponent<Toggle>().isOn = !target.GetComponent<Toggle>().isOn;
+            case "toggle" when target?.GetComponent<Toggle>() is Toggle toggle:
+                toggle.isOn = !toggle.isOn;
                 break;
-            case "press" when target?.GetComponent<IPointerDownHandler>() != null:
-                target.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
+            case "press" when target?.GetComponent<IPointerDownHandler>() is IPointerDownHandler handler:
+                handler.OnPointerDown(new PointerEventData());
                 break;
             case "key" when words.Length == 3 && Enum.TryParse(words[1], out KeyCode key) && !float.IsNaN(numbers[1]):
                 Input.keys.Add(key);
