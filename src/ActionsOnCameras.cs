@@ -137,7 +137,7 @@ public class ActionsOnCameras : MonoBehaviour
     }
 
     /// <summary>
-    /// Coroutine - When music panel is opened, the panel is placed in first sibling (in 
+    /// Coroutine - When music panel is opened, the panel is placed in last sibling (in 
     /// order that it will be displayed on the top of the others panels).
     /// </summary>
     /// <returns></returns>
@@ -146,7 +146,7 @@ public class ActionsOnCameras : MonoBehaviour
         // Waits until the animator reaches the "PanelMusicOpen" state; if that state name is
         // absent, the back button never appears.
         yield return new WaitUntil(() => panelMusicOpeningSelection.GetCurrentAnimatorStateInfo(0).IsName("PanelMusicOpen"));
-        panelMusicOpeningSelection.gameObject.transform.SetAsFirstSibling();
+        panelMusicOpeningSelection.gameObject.transform.SetAsLastSibling();
         btnMusicBackToManip.gameObject.SetActive(true);
     }
 
@@ -161,8 +161,8 @@ public class ActionsOnCameras : MonoBehaviour
         tmpAimRotation = camRotation;
         activeManipulation = true;
         launchCamera = true;
-        // Sends the closed panel to the end of the sibling list, undoing the first-sibling move
-        // made when it opened.
+        // Sends the closing panel to the end of the sibling list, on top of the others while it
+        // closes.
         panelMusicOpeningSelection.gameObject.transform.SetAsLastSibling();
         btnMusicSelection.interactable = true;
     }
@@ -189,7 +189,7 @@ public class ActionsOnCameras : MonoBehaviour
     }
 
     /// <summary>
-    /// Coroutine - When configuration panel is opened, the panel is placed in first sibling (in 
+    /// Coroutine - When configuration panel is opened, the panel is placed in last sibling (in 
     /// order that it will be displayed on the top of the others panels).
     /// </summary>
     /// <returns></returns>
@@ -197,7 +197,7 @@ public class ActionsOnCameras : MonoBehaviour
     {
         // Waits for the "PanelConfigOpen" state before showing the back button.
         yield return new WaitUntil(() => panelConfigOpeningSelection.GetCurrentAnimatorStateInfo(0).IsName("PanelConfigOpen"));
-        panelConfigOpeningSelection.gameObject.transform.SetAsFirstSibling();
+        panelConfigOpeningSelection.gameObject.transform.SetAsLastSibling();
         btnConfigBackToManip.gameObject.SetActive(true);
     }
 
@@ -212,8 +212,8 @@ public class ActionsOnCameras : MonoBehaviour
         tmpAimRotation = camRotation;
         activeManipulation = true;
         launchCamera = true;
-        // Sends the closed config panel to the end of the sibling list, undoing the first-sibling
-        // move made when it opened.
+        // Sends the closing config panel to the end of the sibling list, on top of the others while
+        // it closes.
         panelConfigOpeningSelection.gameObject.transform.SetAsLastSibling();
         btnConfigSelection.interactable = true;
     }

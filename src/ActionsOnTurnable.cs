@@ -137,8 +137,6 @@ public class ActionsOnTurnable : MonoBehaviour
     public void launchTurnable(bool value)
     {
         animatorTurnable.SetBool("animatorParameterOnOff", value);
-        // The switch sound plays on both on and off.
-        powerTurnable();
         if (value == true)
         {
             matLed.color = colorLedTurnOn;
@@ -154,6 +152,8 @@ public class ActionsOnTurnable : MonoBehaviour
             stopMusic();
             animatorTurnable.Play("stopping");
         }
+        // The switch sound plays on both on and off, after stopMusic so that it is not cut.
+        powerTurnable();
     }
 
     /// <summary>

@@ -66,9 +66,10 @@ public class MouseOrbitImproved : MonoBehaviour
     void Start()
 	{
 		var angles = transform.eulerAngles;
-		// Yaw comes from the euler y angle; pitch comes from the euler x angle.
-		x = angles.y;
-		y = angles.x;
+		// Yaw comes from the euler y angle; pitch comes from the euler x angle, taken within
+		// -180..180 and negated, as LateUpdate negates it back.
+		x = angles.x > 180 ? 360 - angles.x : -angles.x;
+		y = angles.y;
 
 		rigidbody = GetComponent<Rigidbody>();
 		if (rigidbody != null)
@@ -165,8 +166,8 @@ public class MouseOrbitImproved : MonoBehaviour
     {
         velocityX = 0.0f;
         velocityY = 0.0f;
-        // x and y take euler x and y; the mapping differs from Start.
-        x = transform.eulerAngles.x;
+        // x and y take the pitch and yaw as Start does.
+        x = transform.eulerAngles.x > 180 ? 360 - transform.eulerAngles.x : -transform.eulerAngles.x;
         y = transform.eulerAngles.y;
         // The zoom returns to a fixed 7, whatever distanceMin and distanceMax are.
         distance = 7.0f;

@@ -58,6 +58,9 @@ public class JobTests
         var button = scene.named[name].GetComponent<Button>();
         var back = scene.named[name + "Back"];
         Assert.False(back.activeSelf);
+        // A rest pose that looks down at the turntable, which the orbit must take up as it is.
+        scene.cameras.camRotation = new Vector3(10, 0, 0);
+        scene.cameras.camPosition = Quaternion.Euler(10, 0, 0) * new Vector3(0, 0, -7) + scene.orbit.target.position;
         scene.Do("drag 0 0.01 0.01 0.1");
         scene.Do("scroll 0.1");
 
@@ -69,7 +72,8 @@ public class JobTests
         Near(new Vector3(x, 2.92f, -4.562f), camera.position);
         Near(new Vector3(30, 330, 0), camera.eulerAngles);
         Assert.True(back.activeSelf);
-        Assert.Equal(0, panel.transform.GetSiblingIndex());
+        // The open panel is drawn on top of the others.
+        Assert.Equal(panel.transform.parent.childCount - 1, panel.transform.GetSiblingIndex());
         Assert.False(scene.orbit.enabled);
 
         scene.Do($"click {name}Back");
@@ -78,12 +82,12 @@ public class JobTests
         Assert.True(button.interactable);
         Assert.Equal(panel.transform.parent.childCount - 1, panel.transform.GetSiblingIndex());
         scene.Wait(3);
-        Near(new Vector3(0, 1.29f, -7), camera.position);
+        Near(scene.cameras.camPosition, camera.position);
         Assert.True(scene.orbit.enabled);
         // The orbit takes up from the camera's pose, without its old angles and speed.
         scene.Wait(1);
-        Near(new Vector3(0, 1.29f, -7), camera.position);
-        Near(new Vector3(0, 0, 1), camera.forward);
+        Near(scene.cameras.camPosition, camera.position);
+        Near(Quaternion.Euler(10, 0, 0) * new Vector3(0, 0, 1), camera.forward);
     }
 
     [Fact]
@@ -109,8 +113,8 @@ public class JobTests
 
         scene.Do("toggle OnOff");
         Assert.Equal(turntable.colorLedTurnOff, turntable.matLed.color);
-        Assert.False(audio.isPlaying);
-        Assert.Null(audio.clip);
+        Assert.Same(turntable.interuptorOnOff, audio.clip);
+        Assert.True(audio.isPlaying);
         Assert.True(InState(turntable.animatorTurnable, "stopping"));
 
         // Back on, the record plays to its end, and the toggle goes off by itself.
@@ -121,7 +125,7 @@ public class JobTests
         scene.Wait(20);
         Assert.False(turntable.toggleOnOff.isOn);
         Assert.Equal(turntable.colorLedTurnOff, turntable.matLed.color);
-        Assert.Null(audio.clip);
+        Assert.Same(turntable.interuptorOnOff, audio.clip);
     }
 
     [Fact]
@@ -141,7 +145,7 @@ public class JobTests
         Assert.True(InState(turntable.animatorMusicAndConfigPanels, "HideMusicAndConfigPanels"));
         Assert.False(turntable.toggleOnOff.isOn);
         Assert.Equal(turntable.colorLedTurnOff, turntable.matLed.color);
-        Assert.Null(turntable.audioSourceTurnable.clip);
+        Assert.Same(turntable.interuptorOnOff, turntable.audioSourceTurnable.clip);
         Assert.True(InState(turntable.animatorTurnable, "beforeClosing"));
         scene.Wait(1.1f);
         Assert.True(InState(turntable.animatorTurnable, "closed"));
@@ -197,9 +201,13 @@ public class JobTests
     [Fact]
     public void DragKeysAndZoomOrbitTheCameraFacingTheTarget()
     {
-        var scene = Started();
+        var scene = new Scene();
         var orbit = scene.orbit;
         var camera = orbit.transform;
+        // A camera that starts turned sideways and looking down keeps its pose.
+        camera.rotation = Quaternion.Euler(10, 90, 0);
+        PlayerLoop.RunFrame();
+        Near(new Vector3(10, 90, 0), camera.eulerAngles);
         scene.Do("drag 0 0.01 0 0.1");
         Assert.False(orbit.openCloseText.activeSelf);
         Assert.False(orbit.onOffText.activeSelf);
