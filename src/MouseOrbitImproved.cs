@@ -133,8 +133,6 @@ public class MouseOrbitImproved : MonoBehaviour
 			// Pitch is negated here, which matches the inverted sign of the Mouse Y term above.
 			toRotation = Quaternion.Euler(-x, y, 0);
 
-            var rotation = toRotation;
-
             //Zoom with input data
             distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * speedZoom,
                 distanceMin, distanceMax);
@@ -149,9 +147,9 @@ public class MouseOrbitImproved : MonoBehaviour
             negDistance = new Vector3(0.0f, 0.0f, -distance);
 			// The camera sits distance units behind the target along the orbit rotation, so it
 			// always faces the target.
-			position = rotation*negDistance + target.position;
+			position = toRotation*negDistance + target.position;
 
-			transform.rotation = rotation;
+			transform.rotation = toRotation;
 			transform.position = position;
 			// The velocities decay with frame time, so the camera glides after input stops.
 			velocityX = Mathf.Lerp (velocityX, 0, Time.deltaTime * smoothTime);

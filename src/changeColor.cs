@@ -22,11 +22,8 @@ public class changeColor : MonoBehaviour
     // Change the background color
     public void changeColorBackground()
     {
-        // Renvoi du dernier indice de couleurs de backgroundColor
-        string str = (backgroundColor.Length - 1).ToString();
-
         // Tire au hasard un indice de backgroundColor entre le premier et le dernier
-        int nb = Mathf.RoundToInt(Random.Range(0, float.Parse(str)));
+        int nb = Mathf.RoundToInt(Random.Range(0f, backgroundColor.Length - 1));
 
         mainCamera.backgroundColor = backgroundColor[nb];
         groundGradiantMaterial.color = backgroundColor[nb];
