@@ -101,7 +101,7 @@ public class musicSelection : MonoBehaviour
     public void nextSleeve()
     {
         // Rotates the sleeve carousel: the first child moves to the end, so a new sleeve is first.
-        panelSleeves.transform.GetChild(0).transform.SetAsLastSibling();
+        panelSleeves.transform.GetChild(0).SetAsLastSibling();
         selectionMusic();
     }
 
@@ -111,7 +111,7 @@ public class musicSelection : MonoBehaviour
     public void previewSleeve()
     {
         // Rotates the other way: the last child becomes first.
-        panelSleeves.transform.GetChild(panelSleeves.transform.childCount - 1).transform.SetAsFirstSibling();
+        panelSleeves.transform.GetChild(panelSleeves.transform.childCount - 1).SetAsFirstSibling();
         selectionMusic();
     }
 
