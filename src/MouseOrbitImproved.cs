@@ -165,8 +165,9 @@ public class MouseOrbitImproved : MonoBehaviour
         velocityX = 0.0f;
         velocityY = 0.0f;
         // x and y take the pitch and yaw as Start does.
-        x = transform.eulerAngles.x > 180 ? 360 - transform.eulerAngles.x : -transform.eulerAngles.x;
-        y = transform.eulerAngles.y;
+        var angles = transform.eulerAngles;
+        x = angles.x > 180 ? 360 - angles.x : -angles.x;
+        y = angles.y;
         // The zoom returns to a fixed 7, whatever distanceMin and distanceMax are.
         distance = 7.0f;
     }
